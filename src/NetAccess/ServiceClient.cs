@@ -1857,7 +1857,7 @@ namespace Modes.NetAccess
         {
             var res = ModesClient.ZVKGetHistoryTransfer();
             if (res != null)
-                return res.ToList();
+                return res.ToList<DataAccess.IZVKTransferItem>();
             else return null;
         }
 

@@ -1,0 +1,10 @@
+namespace Modes.Api
+{
+    public interface IServiceClient
+    {
+    }
+
+    public interface IApiZVK
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace Modes.BusinessLogic
+{
+    public class CertificateDescriptor
+    {
+    }
+
+    public class MaketMaketOffLineCross
+    {
+    }
+
+    public class GateInteractionOptions
+    {
+    }
+}

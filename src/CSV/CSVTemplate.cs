@@ -1,0 +1,6 @@
+namespace Modes.CSV
+{
+    public class CSVTemplate
+    {
+    }
+}

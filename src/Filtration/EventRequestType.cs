@@ -1,0 +1,6 @@
+namespace Renteza.Modes.Event.Filtration
+{
+    public enum EventRequestType
+    {
+    }
+}

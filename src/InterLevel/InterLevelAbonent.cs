@@ -1,0 +1,6 @@
+namespace Modes.InterLevel
+{
+    public class InterLevelAbonent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Modes.MaintainDB
+{
+    public class MaintainDB
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Modes.Model53500
+{
+    public class VarParamPropertyes
+    {
+    }
+}
