@@ -72,6 +72,7 @@ namespace Modes.DataAccess
             #region Создаем клиентский провайдер
 
             SqlCeClientSyncProvider localProvider = new SqlCeClientSyncProvider(ceConnectionString); // Подключение к локальной БД (SDF)
+            localProvider.ApplyChangeFailed += new EventHandler<ApplyChangeFailedEventArgs>(SyncAgentDb_ApplyChangeFailed);
 
             #endregion создаем клиентский провайдер
             #region связываем провайдер ...
