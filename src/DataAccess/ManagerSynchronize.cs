@@ -66,9 +66,10 @@ namespace Modes.DataAccess
             ResultOperation res = _syncAgent.GetNSIzvk();
             // A failed reference download is treated as a damaged cache: the cache is rebuilt and
             // the download is tried exactly once more, and that second result is returned as is.
+            // When the rebuild fails, the first failed result is returned.
             if (!res.Completed){
-                ReloadLocalCash();
-                res = _syncAgent.GetNSIzvk();
+                if (ReloadLocalCash())
+                    res = _syncAgent.GetNSIzvk();
             }
             return res;
         }
@@ -177,7 +178,9 @@ namespace Modes.DataAccess
         {
             // Order matters: the file can only be deleted after ResetLocalCash has released every
             // handle on it, and the cache and agent are rebuilt only after the delete. On any
-            // failure the error is logged, false is returned, and the fields may stay null.
+            // failure the error is logged, false is returned, and the fields may stay null. The new
+            // agent keeps the current user.
+            String currentUser = _syncAgent.CyrrentUser;
             String sPathDB = ResetLocalCash();
             try
             {
@@ -187,6 +190,7 @@ namespace Modes.DataAccess
                 _managerLocalCash = new ManagerLocalCash(_sqlDataBaseUID);
                 _managerLocalCash.InitializeLocalCash(true);
                 _syncAgent = new SyncAgentDb(_syncServerName, _managerLocalCash.ConnectionString);
+                _syncAgent.CyrrentUser = currentUser;
             }
             catch(Exception e)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
@@ -107,6 +108,12 @@ public class ManagerSynchronizeTests : IDisposable
         Assert.True(result.Completed, result.CompletedMessage);
         Assert.Equal("client-host", _server.Tables["dbo.MODES_Options"].Rows.Find("EndPoinServerNames_0")["value"]);
         Assert.Equal(new[] { "1 P1", "2 Q" }, _server.Tables["dbo.MODES_zvkParamsMap"].Rows.Cast<DataRow>().Select(r => r["id"] + " " + r["name"]).OrderBy(s => s));
+
+        // A cache that can be neither read nor rebuilt gives a failed result.
+        string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Modes", Process.GetCurrentProcess().ProcessName, "ModesLocalCash.sdf");
+        File.Delete(path);
+        Directory.CreateDirectory(path);
+        Assert.False(manager.GetNSIzvkFromServer().Completed);
     }
 
     [Fact]
@@ -180,6 +187,14 @@ public class ManagerSynchronizeTests : IDisposable
         Assert.Empty(manager.GetUsers());
         Assert.False(TableExists(manager, "dbo.MODES_Objects"));
         Assert.True(TableExists(manager, "dbo.Users"));
+
+        // The rebuilt cache is still synchronised for the current user.
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Assert.True(manager.GetMakets53500FromServer(true).Completed);
+        Console.SetOut(console);
+        Assert.Contains("@UserLogin=ivanov", log.ToString());
         manager.Disconnect();
     }
 }
