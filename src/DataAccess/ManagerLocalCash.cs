@@ -194,8 +194,10 @@ namespace Modes.DataAccess
             {
                 Directory.CreateDirectory( _folderPath );
             }
-            SqlCeEngine eng = new SqlCeEngine(){LocalConnectionString = ConnectionString};
-            eng.CreateDatabase();
+            using (SqlCeEngine eng = new SqlCeEngine(){LocalConnectionString = ConnectionString})
+            {
+                eng.CreateDatabase();
+            }
             // Resets the creation time so that DBDeathTime counts 30 days from this creation even
             // when a file of the same name existed before.
             File.SetCreationTimeUtc(DatabasePath, DateTime.UtcNow);
@@ -817,9 +819,9 @@ where [name] not in
             catch (Exception ex)
             {
                 ret.Completed = false;
-                // _dbc is null if the failure happens before the first command is built, in which
-                // case building this message throws.
-                ret.CompletedMessage = String.Format("Скрипт : {0}; Ошибка : {1}", _dbc.CommandText, ex.Message);
+                // _dbc is null if the failure happens before the first command is built; the
+                // script is then left empty.
+                ret.CompletedMessage = String.Format("Скрипт : {0}; Ошибка : {1}", _dbc == null ? null : _dbc.CommandText, ex.Message);
             }
 
             return ret;

@@ -6,7 +6,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-    public class SqlCeEngine
+    public class SqlCeEngine : IDisposable
     {
         public string LocalConnectionString { get; set; }
 
@@ -21,6 +21,13 @@ namespace System.Data.SqlServerCe
                 throw new IOException(String.Format("The database file already exists: {0}", path));
             }
             SqliteConnection.CreateFile(path);
+        }
+
+        /// <summary>
+        /// Holds nothing open: the file is created and closed by CreateDatabase.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }
