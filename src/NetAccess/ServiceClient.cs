@@ -143,14 +143,21 @@ namespace Modes.NetAccess
                 return new Common.ResultOperation() { Completed = true };
 
             flagOperation.WaitOne();
-            ModesClient.SetModelData(Data);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetModelData(Data);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public DateTime GetServerUtcTime()
@@ -416,6 +423,7 @@ namespace Modes.NetAccess
 
             UserInfoRoles = null;
             ModesClient = null;
+            managerSynchronize = null;
         }
 
         private string GetHashString(string s)
@@ -456,9 +464,9 @@ namespace Modes.NetAccess
                 bool alive = false;
                 try
                 {
-                    CheckConnection(ClientType.AccessDepartment);
-                    alive = true;
-                    Modes.Logger.LogWrite(ELevel.Warning, ETaskType.Connection, "Обнаружена потеря связи : канал  жив, необработан isAlive");
+                    alive = CheckConnection(ClientType.AccessDepartment);
+                    if (alive)
+                        Modes.Logger.LogWrite(ELevel.Warning, ETaskType.Connection, "Обнаружена потеря связи : канал  жив, необработан isAlive");
                 }
                 catch
                 {
@@ -499,14 +507,21 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation SetData53500(Modes.DataAccess.DataDataSet Data)
         {
             flagOperation.WaitOne();
-            ModesClient.SetData53500(Data);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetData53500(Data);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.DataAccess.DataDataSet GetData53500ForDay(DateTime date)
@@ -541,14 +556,21 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation DeleteData53500(int[] objInners, int idLayer, int idSource, DateTime dt)
         {
             flagOperation.WaitOne();
-            ModesClient.DeleteData53500(objInners, idLayer, idSource, dt);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.DeleteData53500(objInners, idLayer, idSource, dt);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public System.Collections.Generic.IList<string> GetGateInfrMembers(int idGate)
@@ -654,66 +676,87 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation ImportOriginalData(int id)
         {
             flagOperation.WaitOne();
-            ModesClient.ImportOriginalData(id);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.ImportOriginalData(id);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation SaveOriginal(DateTime DtTarget, int Type, int IdGate, DateTime dt, byte[] data, byte[] SoResponse, string sender)
         {
             flagOperation.WaitOne();
-            ModesClient.SaveOriginal(DtTarget, Type, IdGate, dt, data, SoResponse, sender);
-
-            flagOperationRunning.WaitOne();
-            Common.ResultOperation res;
-            if (ResultOperationStorage.RType == typeof(Common.ResultOperationSaveOriginal))
+            try
             {
-                res = new Common.ResultOperationSaveOriginal();
-                res.Completed = ResultOperationStorage.Completed;
-                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-                ((Common.ResultOperationSaveOriginal)res).Statinos = ResultOperationStorage.ResultDataA as string[];
-                ((Common.ResultOperationSaveOriginal)res).Version = (DateTime)(ResultOperationStorage.ResultDataB);
-                ((Common.ResultOperationSaveOriginal)res).Warning = ResultOperationStorage.ResultDataC as string;
-                ((Common.ResultOperationSaveOriginal)res).Uid = (Guid)(ResultOperationStorage.ResultDataD);
+                flagOperationRunning.Reset();
+                ModesClient.SaveOriginal(DtTarget, Type, IdGate, dt, data, SoResponse, sender);
 
+                flagOperationRunning.WaitOne();
+                Common.ResultOperation res;
+                if (ResultOperationStorage.RType == typeof(Common.ResultOperationSaveOriginal))
+                {
+                    res = new Common.ResultOperationSaveOriginal();
+                    res.Completed = ResultOperationStorage.Completed;
+                    res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                    ((Common.ResultOperationSaveOriginal)res).Statinos = ResultOperationStorage.ResultDataA as string[];
+                    ((Common.ResultOperationSaveOriginal)res).Version = (DateTime)(ResultOperationStorage.ResultDataB);
+                    ((Common.ResultOperationSaveOriginal)res).Warning = ResultOperationStorage.ResultDataC as string;
+                    ((Common.ResultOperationSaveOriginal)res).Uid = (Guid)(ResultOperationStorage.ResultDataD);
+
+                }
+                else
+                {
+                    res = new Common.ResultOperation();
+                    res.Completed = ResultOperationStorage.Completed;
+                    res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                }
+                return res;
             }
-            else
+            finally
             {
-                res = new Common.ResultOperation();
-                res.Completed = ResultOperationStorage.Completed;
-                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                flagOperation.Set();
             }
-            flagOperation.Set();
-            return res;
         }
 
         public Modes.Common.ResultOperation ImportOriginal(DateTime DtTarget, int Type, DateTime dt, byte[] data, byte[] SoResponse, Guid importer, Guid autor, int autorNumber)
         {
             flagOperation.WaitOne();
-            ModesClient.ImportOriginal(DtTarget, Type, dt, data, SoResponse, importer, autor, autorNumber);
-            flagOperationRunning.WaitOne();
-            Common.ResultOperation res;
-            if (ResultOperationStorage.RType == typeof(Common.ResultOperationSaveOriginal))
+            try
             {
-                res = new Common.ResultOperationSaveOriginal();
-                res.Completed = ResultOperationStorage.Completed;
-                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-                ((Common.ResultOperationSaveOriginal)res).Statinos = ResultOperationStorage.ResultDataA as string[];
-                ((Common.ResultOperationSaveOriginal)res).Version = (DateTime)(ResultOperationStorage.ResultDataB);
+                flagOperationRunning.Reset();
+                ModesClient.ImportOriginal(DtTarget, Type, dt, data, SoResponse, importer, autor, autorNumber);
+                flagOperationRunning.WaitOne();
+                Common.ResultOperation res;
+                if (ResultOperationStorage.RType == typeof(Common.ResultOperationSaveOriginal))
+                {
+                    res = new Common.ResultOperationSaveOriginal();
+                    res.Completed = ResultOperationStorage.Completed;
+                    res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                    ((Common.ResultOperationSaveOriginal)res).Statinos = ResultOperationStorage.ResultDataA as string[];
+                    ((Common.ResultOperationSaveOriginal)res).Version = (DateTime)(ResultOperationStorage.ResultDataB);
+                }
+                else
+                {
+                    res = new Common.ResultOperation();
+                    res.Completed = ResultOperationStorage.Completed;
+                    res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                }
+                return res;
             }
-            else
+            finally
             {
-                res = new Common.ResultOperation();
-                res.Completed = ResultOperationStorage.Completed;
-                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                flagOperation.Set();
             }
-            flagOperation.Set();
-            return res;
         }
 
 
@@ -726,15 +769,22 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation SetConnectionParams(Modes.DataAccess.GateConnectionParam[] modifed, System.Int32[] removed)
         {
             flagOperation.WaitOne();
-            ModesClient.SetConnectionParams(modifed, removed);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetConnectionParams(modifed, removed);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.DataAccess.GateTaskVersion[] GetActualVersion()
@@ -791,15 +841,22 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation ExportDataToCK(DateTime date, ExportToCKDataType exportType, string ClientId, int[] Types)
         {
             flagOperation.WaitOne();
-            ModesClient.ExportDataToCK(date, exportType, ClientId, Types);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.ExportDataToCK(date, exportType, ClientId, Types);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
         #endregion
 
@@ -824,71 +881,106 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation SetMaket53500(Modes.DataAccess.MaketListDataSet maket)
         {
             flagOperation.WaitOne();
-            ModesClient.SetMaket53500(maket);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetMaket53500(maket);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation AcceptMaket53500(Guid maketUid, int[] objInners, DateTime dt, int idLayer, bool partialAccept)
         {
             flagOperation.WaitOne();
-            ModesClient.AcceptMaket53500(maketUid, objInners, dt, idLayer, partialAccept);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.AcceptMaket53500(maketUid, objInners, dt, idLayer, partialAccept);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation CancelAcceptMaket53500(Guid maketUid)
         {
             flagOperation.WaitOne();
-            ModesClient.CancelAcceptMaket53500(maketUid);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.CancelAcceptMaket53500(maketUid);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation ChangeMaketStatePosted53500(Guid maketUid, StatePosted newStatePosted, string causeChangeState = "")
         {
             flagOperation.WaitOne();
-            ModesClient.ChangeMaketStatePosted53500(maketUid, newStatePosted, causeChangeState);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.ChangeMaketStatePosted53500(maketUid, newStatePosted, causeChangeState);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation ChangeMaketStateProceed53500(Guid maketUid, StateProceed newStateProceed)
         {
             flagOperation.WaitOne();
-            ModesClient.ChangeMaketStateProceed53500(maketUid, newStateProceed);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.ChangeMaketStateProceed53500(maketUid, newStateProceed);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.DataAccess.MaketListDataSet GetMakets53500(Guid[] arrMrid, bool fillData)
@@ -942,57 +1034,85 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation SetMaketOffLine(Modes.DataAccess.MaketListDataSet maket)
         {
             flagOperation.WaitOne();
-            ModesClient.SetMaketOffLine(maket);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetMaketOffLine(maket);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation AcceptMaketOffLine(Guid maketUid, int[] objInners, DateTime dt, int idLayer, bool partialAccept)
         {
             flagOperation.WaitOne();
-            ModesClient.AcceptMaketOffLine(maketUid, objInners, dt, idLayer, partialAccept);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.AcceptMaketOffLine(maketUid, objInners, dt, idLayer, partialAccept);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation CancelAcceptMaketOffLine(Guid maketUid)
         {
             flagOperation.WaitOne();
-            ModesClient.CancelAcceptMaketOffLine(maketUid);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.CancelAcceptMaketOffLine(maketUid);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation ChangeMaketStateProceedOffLine(Guid maketUid, StateProceed newStateProceed)
         {
             flagOperation.WaitOne();
-            ModesClient.ChangeMaketStateProceedOffLine(maketUid, newStateProceed);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.ChangeMaketStateProceedOffLine(maketUid, newStateProceed);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.DataAccess.MaketListDataSet GetMaketsOffLine(Guid[] arrMrid, bool fillData)
@@ -1023,15 +1143,22 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation DeleteMaketOffLine(Guid[] Makets, Modes.DataAccess.ModelType ModelType)
         {
             flagOperation.WaitOne();
-            ModesClient.DeleteMaketOffLine(Makets, ModelType);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.DeleteMaketOffLine(Makets, ModelType);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public System.Data.DataTable GetMaketsOffLineInfragibleObjects(Guid[] Makets)
@@ -1105,14 +1232,21 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation UpdateRawLocalModules(Modes.DataAccess.ModulesDataSet modules, bool isLocalModules, bool IsIdentity = false)
         {
             flagOperation.WaitOne();
-            ModesClient.UpdateRawLocalModules(modules, isLocalModules, IsIdentity);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.UpdateRawLocalModules(modules, isLocalModules, IsIdentity);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         #endregion
@@ -1255,14 +1389,21 @@ namespace Modes.NetAccess
             }
 
             flagOperation.WaitOne();
-            ModesClient.SetSystemOptions(Assoc);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetSystemOptions(Assoc);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         #endregion
@@ -1277,14 +1418,21 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation AddParam(string paramName, int paramIdValueType, string paramXmlTag)
         {
             flagOperation.WaitOne();
-            ModesClient.AddParam(paramName, paramIdValueType, paramXmlTag);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.AddParam(paramName, paramIdValueType, paramXmlTag);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         /// <summary>
@@ -1294,14 +1442,21 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation DelParam(int id)
         {
             flagOperation.WaitOne();
-            ModesClient.DelParam(id);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.DelParam(id);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         /// <summary>
@@ -1322,17 +1477,24 @@ namespace Modes.NetAccess
             int? defSource, string defVal, int idSource, int order, string description, int[] idAreas, int step, int[] idTasks)
         {
             flagOperation.WaitOne();
-            ModesClient.AddVarParam(
-                idObjectType, idParam, const_,
-                dt1, dt2, input, required,
-                defSource, defVal, idSource, order, description, idAreas, step, idTasks);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.AddVarParam(
+                    idObjectType, idParam, const_,
+                    dt1, dt2, input, required,
+                    defSource, defVal, idSource, order, description, idAreas, step, idTasks);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         /// <summary>
@@ -1342,14 +1504,21 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation DelVarParam(int idObjectTypeParam)
         {
             flagOperation.WaitOne();
-            ModesClient.DelVarParam(idObjectTypeParam);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.DelVarParam(idObjectTypeParam);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         /// <summary>
@@ -1359,42 +1528,63 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation EditVarParam(Modes.Model53500.VarParamPropertyes[] VarReincornations)
         {
             flagOperation.WaitOne();
-            ModesClient.EditVarParam(VarReincornations);
-            flagOperationRunning.WaitOne();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.EditVarParam(VarReincornations);
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation SetLayersChange(ModesLayerChange[] Change)
         {
             flagOperation.WaitOne();
-            ModesClient.SetLayersChange(Change);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetLayersChange(Change);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation SetLocalEnumTypes(Model53500.LocalEnums.EnumValueType[] eTypes)
         {
             flagOperation.WaitOne();
-            ModesClient.SetLocalEnumTypes(eTypes);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetLocalEnumTypes(eTypes);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Model53500.LocalEnums.EnumValueType[] GetLocalEnumTypes()
@@ -1413,29 +1603,43 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation DeleteMaket(DateTime DtTarget, int idInner)
         {
             flagOperation.WaitOne();
-            ModesClient.DeleteMaket(DtTarget, idInner);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.DeleteMaket(DtTarget, idInner);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation StopBP(int IdBP)
         {
             flagOperation.WaitOne();
-            ModesClient.StopBP(IdBP);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.StopBP(IdBP);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         /// <summary>
@@ -1450,29 +1654,43 @@ namespace Modes.NetAccess
         public Common.ResultOperation UnBlockBProcess(int? inner, DateTime dt, bool Forced = false)
         {
             flagOperation.WaitOne();
-            ModesClient.UnBlockBProcess(inner, dt, Forced);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.UnBlockBProcess(inner, dt, Forced);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Modes.Common.ResultOperation BlockBProcess(int inner, DateTime dt, int? idTask)
         {
             flagOperation.WaitOne();
-            ModesClient.BlockBProcess(inner, dt, idTask);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.BlockBProcess(inner, dt, idTask);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         /// <summary>
@@ -1502,57 +1720,85 @@ namespace Modes.NetAccess
         public Common.ResultOperation SetModel(List<Common.BusinessProcess> BPs)
         {
             flagOperation.WaitOne();
-            ModesClient.SetModel(BPs.ToArray());
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetModel(BPs.ToArray());
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Common.ResultOperation SetBPContent(Common.BPRefine[] RefineBPs)
         {
             flagOperation.WaitOne();
-            ModesClient.SetBPContent(RefineBPs);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetBPContent(RefineBPs);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Common.ResultOperation SetBPStationStage(int idInner, int idStage, DateTime dt, Guid? Mrid, string comment, int idPH)
         {
             flagOperation.WaitOne();
-            ModesClient.SetBPStationStage(idInner, idStage, dt, Mrid, comment, idPH);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.SetBPStationStage(idInner, idStage, dt, Mrid, comment, idPH);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         public Common.ResultOperation DeleteBPByDay(int inner, DateTime dt)
         {
             flagOperation.WaitOne();
-            ModesClient.DeleteBPByDay(inner, dt);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.DeleteBPByDay(inner, dt);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
         #endregion
 
@@ -1735,19 +1981,26 @@ namespace Modes.NetAccess
            int idZvkHost)    
         {
             flagOperation.WaitOne();
-            ModesClient.AddZVK(id,idZVKEquipment,repairType, dtCreate,selfNumber,  alienNumber,
-            userState,workState, deviceState,createDate, planDateBegin,planDateEnd, NeedRepairDateBegin, NeedRepairDateEnd,
-            permitRepairDateBegin, permitRepairDateEnd,factRepairDateBegin,factRepairDateEnd,enterpriseName,category, condConstruction,
-            deviceTypeId, contentWorks, secureInstructions, relayInstructions, operationalInstructions,remainInWork, derivedFromWork, 
-            power, powerDown,gtpgValues,childDeviceId, idZvkHost);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.AddZVK(id,idZVKEquipment,repairType, dtCreate,selfNumber,  alienNumber,
+                userState,workState, deviceState,createDate, planDateBegin,planDateEnd, NeedRepairDateBegin, NeedRepairDateEnd,
+                permitRepairDateBegin, permitRepairDateEnd,factRepairDateBegin,factRepairDateEnd,enterpriseName,category, condConstruction,
+                deviceTypeId, contentWorks, secureInstructions, relayInstructions, operationalInstructions,remainInWork, derivedFromWork, 
+                power, powerDown,gtpgValues,childDeviceId, idZvkHost);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
 
@@ -1758,15 +2011,22 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation DeleteZVK(long idZVK)
         {
             flagOperation.WaitOne();
-            ModesClient.DeleteZVK(idZVK);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.DeleteZVK(idZVK);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
 
@@ -1802,15 +2062,22 @@ namespace Modes.NetAccess
             if (zvkObjectsMap != null)
             {
                 flagOperation.WaitOne();
-                ModesClient.SetZVKObjectsMap(
-                    zvkObjectsMap.Select(n => (Modes.ZVKObjectMap)n).ToArray());
+                try
+                {
+                    flagOperationRunning.Reset();
+                    ModesClient.SetZVKObjectsMap(
+                        zvkObjectsMap.Select(n => (Modes.ZVKObjectMap)n).ToArray());
 
-                flagOperationRunning.WaitOne();
+                    flagOperationRunning.WaitOne();
 
 
-                res.Completed = ResultOperationStorage.Completed;
-                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-                flagOperation.Set();
+                    res.Completed = ResultOperationStorage.Completed;
+                    res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                }
+                finally
+                {
+                    flagOperation.Set();
+                }
             }
             else
             {
@@ -1826,15 +2093,22 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation ZVKSyncDictionary()
         {
             flagOperation.WaitOne();
-            ModesClient.ZVKSyncDictionary();
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.ZVKSyncDictionary();
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         /// <summary>
@@ -1881,15 +2155,22 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation ZVKResetStatusTransferItem(int id, int idZvkHost)
         {
             flagOperation.WaitOne();
-            ModesClient.ZVKResetStatusTransferItem(id, idZvkHost);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.ZVKResetStatusTransferItem(id, idZvkHost);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         /// <summary>
@@ -1899,15 +2180,22 @@ namespace Modes.NetAccess
         public Modes.Common.ResultOperation ZVKDeleteTransferItem(int id, int idZvkHost)
         {
             flagOperation.WaitOne();
-            ModesClient.ZVKDeleteTransferItem(id, idZvkHost);
+            try
+            {
+                flagOperationRunning.Reset();
+                ModesClient.ZVKDeleteTransferItem(id, idZvkHost);
 
-            flagOperationRunning.WaitOne();
+                flagOperationRunning.WaitOne();
 
-            Common.ResultOperation res = new Common.ResultOperation();
-            res.Completed = ResultOperationStorage.Completed;
-            res.CompletedMessage = ResultOperationStorage.CompletedMessage;
-            flagOperation.Set();
-            return res;
+                Common.ResultOperation res = new Common.ResultOperation();
+                res.Completed = ResultOperationStorage.Completed;
+                res.CompletedMessage = ResultOperationStorage.CompletedMessage;
+                return res;
+            }
+            finally
+            {
+                flagOperation.Set();
+            }
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Threading.Tasks;
 using Modes.Common;
 using Modes.NetAccess;
 using Xunit;
@@ -28,6 +29,14 @@ public class ClientCallBackTests
         Assert.Equal("failed", ResultOperationStorage.CompletedMessage);
         Assert.Equal(typeof(ResultOperation), ResultOperationStorage.RType);
         Assert.Equal(uid, ResultOperationStorage.ResultDataD);
+
+        // An operation whose call fails, here for want of a connection, lets the next one run.
+        ServiceClient client = new ServiceClient();
+        Assert.True(Task.Run(() =>
+        {
+            Assert.Throws<NullReferenceException>(() => client.DelParam(1));
+            Assert.Throws<NullReferenceException>(() => client.DelParam(1));
+        }).Wait(5000));
     }
 
     [Fact]
