@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
@@ -110,7 +109,7 @@ public class ManagerSynchronizeTests : IDisposable
         Assert.Equal(new[] { "1 P1", "2 Q" }, _server.Tables["dbo.MODES_zvkParamsMap"].Rows.Cast<DataRow>().Select(r => r["id"] + " " + r["name"]).OrderBy(s => s));
 
         // A cache that can be neither read nor rebuilt gives a failed result.
-        string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Modes", Process.GetCurrentProcess().ProcessName, "ModesLocalCash.sdf");
+        string path = new ManagerLocalCash().DatabasePath;
         File.Delete(path);
         Directory.CreateDirectory(path);
         Assert.False(manager.GetNSIzvkFromServer().Completed);
