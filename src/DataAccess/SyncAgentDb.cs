@@ -53,7 +53,7 @@ namespace Modes.DataAccess
             syncDbServiceProxyBinding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             syncDbServiceProxyBinding.ReaderQuotas.MaxDepth = int.MaxValue;
             syncDbServiceProxyBinding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
-            syncDbServiceProxyBinding.MaxReceivedMessageSize = 2147483647L;
+            syncDbServiceProxyBinding.MaxReceivedMessageSize = int.MaxValue;
             syncDbServiceProxyBinding.UseDefaultWebProxy = false;
             // A ten-minute value for every timeout allows long synchronizations over slow links.
             syncDbServiceProxyBinding.ReceiveTimeout = new TimeSpan(0, 10, 0);
@@ -208,11 +208,11 @@ namespace Modes.DataAccess
                 tbSyncSchedule.SyncGroup = nsiGroup;
                 this.Configuration.SyncTables.Add(tbSyncSchedule); // Регламентное расписание
 
-                SyncTable tbSyncPlanFactorsolumns = new SyncTable("dbo.MODES_PlanFactors");
-                tbSyncPlanFactorsolumns.CreationOption = TableCreationOption.UploadExistingOrCreateNewTable;
-                tbSyncPlanFactorsolumns.SyncDirection = SyncDirection.DownloadOnly;
-                tbSyncPlanFactorsolumns.SyncGroup = nsiGroup;
-                this.Configuration.SyncTables.Add(tbSyncPlanFactorsolumns); // Факторы миспользуемые для корректировки плановых почасовых значений
+                SyncTable tbSyncPlanFactors = new SyncTable("dbo.MODES_PlanFactors");
+                tbSyncPlanFactors.CreationOption = TableCreationOption.UploadExistingOrCreateNewTable;
+                tbSyncPlanFactors.SyncDirection = SyncDirection.DownloadOnly;
+                tbSyncPlanFactors.SyncGroup = nsiGroup;
+                this.Configuration.SyncTables.Add(tbSyncPlanFactors); // Факторы миспользуемые для корректировки плановых почасовых значений
 
                 SyncTable tbSyncOptions = new SyncTable("dbo.MODES_Options");
                 tbSyncOptions.CreationOption = TableCreationOption.UploadExistingOrCreateNewTable;
@@ -492,11 +492,11 @@ namespace Modes.DataAccess
                 tbSyncVarVal.SyncGroup = nsiGroup;
                 this.Configuration.SyncTables.Add(tbSyncVarVal); // Условно-переменные характеристики генерирующего оборудования
 
-                SyncTable tbSyncVarValHistoty = new SyncTable("dbo.MODES_VarValHistory");
-                tbSyncVarValHistoty.CreationOption = TableCreationOption.UploadExistingOrCreateNewTable;
-                tbSyncVarValHistoty.SyncDirection = SyncDirection.DownloadOnly;
-                tbSyncVarValHistoty.SyncGroup = nsiGroup;
-                this.Configuration.SyncTables.Add(tbSyncVarValHistoty); // Условно-переменные характеристики генерирующего оборудования Историческая информация
+                SyncTable tbSyncVarValHistory = new SyncTable("dbo.MODES_VarValHistory");
+                tbSyncVarValHistory.CreationOption = TableCreationOption.UploadExistingOrCreateNewTable;
+                tbSyncVarValHistory.SyncDirection = SyncDirection.DownloadOnly;
+                tbSyncVarValHistory.SyncGroup = nsiGroup;
+                this.Configuration.SyncTables.Add(tbSyncVarValHistory); // Условно-переменные характеристики генерирующего оборудования Историческая информация
 
                 typeSync = TypeSynchronize.SyncGetData53500;
             }
@@ -814,16 +814,14 @@ namespace Modes.DataAccess
         {
             if (Ce != null)
             {
-                Dictionary<string, List<CECollumn>> currnetShema = new Dictionary<string, List<CECollumn>>();
+                Dictionary<string, List<CECollumn>> currentSchema = new Dictionary<string, List<CECollumn>>();
                 foreach (DataRow rw in Ce.ExecuteDataSet(Ce.GetSqlStringCommand("SELECT [TABLE_NAME] FROM INFORMATION_SCHEMA.TABLES")).Tables[0].Rows)
                 {
                     // Duplicate table names are collapsed so that Add does not throw on a repeated
                     // key.
-                    if (!currnetShema.ContainsKey(rw[0] as string))
-                        currnetShema.Add(rw[0] as string, new List<CECollumn>());
+                    if (!currentSchema.ContainsKey(rw[0] as string))
+                        currentSchema.Add(rw[0] as string, new List<CECollumn>());
                 }
-
-                var kk = Ce.ExecuteDataSet(Ce.GetSqlStringCommand("SELECT * FROM INFORMATION_SCHEMA.COLUMNS"));
 
                 List<CECollumn> listcol = null; 
                 foreach (DataRow rw in Ce.ExecuteDataSet(Ce.GetSqlStringCommand("SELECT * FROM INFORMATION_SCHEMA.COLUMNS")).Tables[0].Rows)
@@ -831,7 +829,7 @@ namespace Modes.DataAccess
                     // Columns of tables that were not listed by INFORMATION_SCHEMA.TABLES are
                     // skipped; names starting with "__sys" are excluded so that the count matches
                     // the server's column count.
-                    if (currnetShema.TryGetValue(rw["TABLE_NAME"] as string,out listcol)
+                    if (currentSchema.TryGetValue(rw["TABLE_NAME"] as string,out listcol)
                         && !((rw["COLUMN_NAME"] as string).StartsWith("__sys")))
                     {
                         listcol.Add(new CECollumn(rw));
@@ -887,7 +885,7 @@ namespace Modes.DataAccess
                 // are never dropped here.
                 foreach (DataTable tbl in proxyschema.SchemaDataSet.Tables)
                 {
-                    if (currnetShema.TryGetValue(tbl.TableName, out listcol))
+                    if (currentSchema.TryGetValue(tbl.TableName, out listcol))
                     {
                         bool dropTable = true;
                         // A table survives only when the server schema has the same column count

@@ -39,7 +39,7 @@ namespace ModesServer
             binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             binding.ReaderQuotas.MaxDepth = int.MaxValue;
             binding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
-            binding.MaxReceivedMessageSize = 2147483647L;
+            binding.MaxReceivedMessageSize = int.MaxValue;
 
             ServiceHost serviceHost = new ServiceHost(new SyncService(data), new Uri(String.Format("http://{0}:8082/ServiceMODES/", host)));
             serviceHost.AddServiceEndpoint(typeof(ISyncServiceDb), binding, "").Behaviors.Add(new Modes.MessageCompressionAttribute());
