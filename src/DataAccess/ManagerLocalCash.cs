@@ -175,8 +175,7 @@ namespace Modes.DataAccess
                 // Throws if the row is missing (null cast to string gives a null Guid argument) or
                 // the value is not a GUID; _InitializeLocalCash relies on that exception to skip
                 // recreation.
-                Guid uid = new Guid((string)DatabaseStorage.ExecuteScalar(dbc));
-                return uid;
+                return new Guid((string)DatabaseStorage.ExecuteScalar(dbc));
             }
             catch
             {
@@ -185,8 +184,7 @@ namespace Modes.DataAccess
         }
         private bool DoesLocalCashExist()
         {
-            bool res = File.Exists(DatabasePath);
-            return res;
+            return File.Exists(DatabasePath);
         }
         private void CreateLocalCash()
         {
@@ -763,13 +761,13 @@ where [name] not in
 
                 // A login appearing more than once in the input is written only for its first
                 // occurrence.
-                var logins1 = new HashSet<string>();
+                var writtenLogins = new HashSet<string>();
                 foreach (var user in usersInfo)
                 {
-                    if (!logins1.Contains(user.UserLogin))
+                    if (!writtenLogins.Contains(user.UserLogin))
                     {
 
-                        logins1.Add(user.UserLogin);
+                        writtenLogins.Add(user.UserLogin);
 
 
                         // UserId, station and role values are integers formatted directly into the
@@ -834,7 +832,6 @@ where [name] not in
         public ModesUserInfo GetUserInfo(string Login)
         {
             int? user = null;
-            string login = Login;
 
             try
             {
@@ -862,7 +859,7 @@ where [name] not in
                     return null;
                 }
 
-                var info = new CardUser(login, user.Value, "", "", "", "", "", null, false);
+                var info = new CardUser(Login, user.Value, "", "", "", "", "", null, false);
 
                 _dbc = DatabaseStorage.GetSqlStringCommand(@"select A.[role] from [dbo.User_Roles] as A
                                                                                          join [dbo.Users] as B on A.[user] = B.[id]
