@@ -43,8 +43,7 @@ namespace Modes.NetAccess
       // waiting.
       ThreadPool.QueueUserWorkItem(o =>
       {
-        var t = DateTime.UtcNow;
-        ServiceClient.AliveRecv = t;
+        ServiceClient.AliveRecv = DateTime.UtcNow;
       });
     }
 

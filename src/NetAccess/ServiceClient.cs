@@ -207,7 +207,7 @@ namespace Modes.NetAccess
             foreach (System.ServiceModel.Description.OperationDescription operation in ModesClient.Endpoint.Contract.Operations)
             {
                 System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior =
-                     operation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                     operation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
 
                 if (dataContractBehavior != null)
                     dataContractBehavior.MaxItemsInObjectGraph = int.MaxValue;
@@ -274,7 +274,7 @@ namespace Modes.NetAccess
             foreach (System.ServiceModel.Description.OperationDescription operation in ModesClient.Endpoint.Contract.Operations)
             {
                 System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior =
-                     operation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                     operation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
 
                 if (dataContractBehavior != null)
                     dataContractBehavior.MaxItemsInObjectGraph = int.MaxValue;
