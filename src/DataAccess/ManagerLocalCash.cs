@@ -867,20 +867,20 @@ where [name] not in
                 DatabaseStorage.AddInParameter(_dbc, "@login", DbType.String, Login);
                 using (IDataReader result = DatabaseStorage.ExecuteReader(_dbc))
                 {
-                    bool flag = true;
+                    bool addGuest = true;
                     while (result.Read())
                     {
                         int role = Convert.ToInt32(result["role"]);
                         info.AddRole(ModesUtils.AuthRolesEnumToString((AuthRoles)role));
                         if (role == (int)AuthRoles.Guest)
                         {
-                            flag = false;
+                            addGuest = false;
                         }
                     }
 
                     // The Guest role is always added if not stored, so every cached user has at
                     // least Guest.
-                    if (flag)
+                    if (addGuest)
                     {
                         info.AddRole(ModesUtils.AuthRolesEnumToString(AuthRoles.Guest));
                     }
@@ -970,8 +970,7 @@ where [name] not in
             {
                 while (result.Read())
                 {
-                    var z = new ModesArea(Convert.ToInt32(result["id"]), result["name"].ToString(), result["description"].ToString());
-                    zones.Add(z);
+                    zones.Add(new ModesArea(Convert.ToInt32(result["id"]), result["name"].ToString(), result["description"].ToString()));
                 }
             }
 
