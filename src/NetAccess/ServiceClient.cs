@@ -189,8 +189,6 @@ namespace Modes.NetAccess
             binding.OpenTimeout = new TimeSpan(0, 10, 0);
             binding.ReceiveTimeout = new TimeSpan(0, 10, 0);
             binding.SendTimeout = new TimeSpan(0, 10, 0);
-            binding.CloseTimeout = new TimeSpan(0, 10, 0);
-            binding.CloseTimeout = new TimeSpan(0, 10, 0);
             binding.ReliableSession.Ordered = true;
             binding.ReliableSession.Enabled = false;
             binding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
@@ -255,8 +253,6 @@ namespace Modes.NetAccess
             tcpBinding.OpenTimeout = new TimeSpan(0, 10, 0);
             tcpBinding.ReceiveTimeout = new TimeSpan(0, 10, 0);
             tcpBinding.SendTimeout = new TimeSpan(0, 10, 0);
-            tcpBinding.CloseTimeout = new TimeSpan(0, 10, 0);
-            tcpBinding.CloseTimeout = new TimeSpan(0, 10, 0);
             tcpBinding.ReliableSession.Ordered = true;
             tcpBinding.ReliableSession.Enabled = false;//сессия...
             tcpBinding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
@@ -364,7 +360,6 @@ namespace Modes.NetAccess
             httpBinding.OpenTimeout = new TimeSpan(0, 10, 0);
             httpBinding.ReceiveTimeout = new TimeSpan(0, 10, 0);
             httpBinding.SendTimeout = new TimeSpan(0, 10, 0);
-            httpBinding.CloseTimeout = new TimeSpan(0, 10, 0);
             httpBinding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
             httpBinding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
             httpBinding.ReaderQuotas.MaxArrayLength = int.MaxValue;
