@@ -565,9 +565,7 @@ namespace Modes.DataAccess
         {
             try
             {
-                DbCommand command = null;
-
-                command = DatabaseStorage.GetSqlStringCommand(@"select Count(*) from 
+                DbCommand command = DatabaseStorage.GetSqlStringCommand(@"select Count(*) from 
 (
 select 'dbo.MODES_Areas' as [Name]
 union select 'dbo.MODES_Back53500Versions' as [Name]

@@ -933,10 +933,10 @@ namespace Modes.DataAccess
                 // Nullability is true only for the exact string "YES"; any other value, including
                 // null, reads as not nullable.
                 AllowDBNull = "YES".Equals(rw["IS_NULLABLE"] as string);
-                var aux = rw["AUTOINC_INCREMENT"];
+                var increment = rw["AUTOINC_INCREMENT"];
                 // Auto-increment is taken as true only when the increment is exactly 1 as a boxed
                 // Int64; an increment of 2 or a value of any other boxed type reads as false.
-                AutoIncrement = !(aux is DBNull) && ((Int64)1).Equals(aux);
+                AutoIncrement = !(increment is DBNull) && ((Int64)1).Equals(increment);
             }
             public string Name;
             public bool AllowDBNull;
