@@ -624,7 +624,7 @@ where [name] not in
                 }
 
                 command = DatabaseStorage.GetSqlStringCommand("select count(*) as cnt from [dbo.Users]");
-                if (((int)DatabaseStorage.ExecuteScalar(command) == 0))
+                if ((int)DatabaseStorage.ExecuteScalar(command) == 0)
                 {
                     return false;
                 }

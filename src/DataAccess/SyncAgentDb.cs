@@ -746,7 +746,7 @@ namespace Modes.DataAccess
                         // INFORMATION_SCHEMA lists one row per index column, so the count is 3 for
                         // an existing three-column index and 0 when it is missing; only 0 triggers
                         // creation.
-                        if (((int)(cmd.ExecuteScalar())) == 0)
+                        if ((int)cmd.ExecuteScalar() == 0)
                         {
                             cmd.CommandText = "CREATE NONCLUSTERED INDEX [PG_Index] ON [dbo.MODES_PlanValues] ([objName],[objType],[dt])";
                             cmd.ExecuteNonQuery();

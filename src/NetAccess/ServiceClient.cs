@@ -1709,7 +1709,7 @@ namespace Modes.NetAccess
 
         public Common.BPStationState GetBPStationStage(int idInner, DateTime dt)
         {
-            return (ModesClient.GetBPStationStage(idInner, dt));
+            return ModesClient.GetBPStationStage(idInner, dt);
         }
 
         public Common.ResultOperation SetModel(List<Common.BusinessProcess> BPs)
